@@ -1,0 +1,15 @@
+namespace PDFtoTxt
+{
+    /// <summary>
+    /// output file suffix name
+    /// </summary>
+    class FileSuffix
+    {
+
+        /// <summary>
+        /// Extension for plain-text output; Tex_SUFFIX is for LaTeX output.
+        /// </summary>
+        internal const string PDF_SUFFIX = ".txt";
+        internal const string Tex_SUFFIX = ".tex";
+    }
+}

@@ -1,0 +1,13 @@
+namespace PDFtoTxt.Helper
+{
+    /// <summary>
+    /// Per-file state stored in TransferItem.Staus.
+    /// </summary>
+    enum TransferStatus
+    {
+        Waiting,
+        Processing,
+        Fail,
+        Success
+    }
+}
