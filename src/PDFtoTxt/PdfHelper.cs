@@ -367,7 +367,10 @@ namespace PDFtoTxt
                 copy.CloseStream = true;
                 copy.Open();
                 doc.Open();
-                copy.AddDocument(reader);
+                for (int page = 1; page <= reader.NumberOfPages; page++)
+                {
+                    copy.AddPage(copy.GetImportedPage(reader, page));
+                }
                 item.TotalPage = reader.NumberOfPages;
                 hasOk = true;
             }
@@ -393,7 +396,7 @@ namespace PDFtoTxt
                     }
                     if (!object.Equals(null, doc))
                     {
-                        doc.CloseDocument();
+                        doc.Close();
                         doc.Dispose();
                         doc = null;
                     }
