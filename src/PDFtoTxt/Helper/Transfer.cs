@@ -143,6 +143,48 @@ namespace PDFtoTxt.Helper
             return maxTaskCount;
         }
 
+        /// <summary>
+        /// Marks the item Processing, converts only pages StartPage..EndPage when not all are
+        /// wanted, then marks it Success or Fail. A failing file is caught here, since a worker
+        /// that throws would keep FinishSignal from running.
+        /// </summary>
+        protected void ConvertItem(TransferItem item, Action<Aspose.Pdf.Document> convert)
+        {
+            SetStatus(item, TransferStatus.Processing);
+            try
+            {
+                if (!item.TransferAllPagFlag)
+                {
+                    PdfHelper.CopyToTempPdf(item);
+                }
+                using (Aspose.Pdf.Document document = new Aspose.Pdf.Document(item.tempFilePath))
+                {
+                    convert(document);
+                }
+                Interlocked.Increment(ref transSettings.transferSuccessCount);
+                SetStatus(item, TransferStatus.Success);
+            }
+            catch (Exception e)
+            {
+                PDF.FileHelpers.LogError(item.FilePath + ": " + e);
+                SetStatus(item, TransferStatus.Fail);
+            }
+            finally
+            {
+                if (item.tempFilePath != item.FilePath)
+                {
+                    PDF.FileHelpers.DeleteFile(item.tempFilePath);
+                    item.tempFilePath = item.FilePath;
+                }
+            }
+        }
+
+        private void SetStatus(TransferItem item, TransferStatus status)
+        {
+            item.Staus = status;
+            transSettings.mainWindow.ShowStatus(item);
+        }
+
         private void process()
         {
             // RowIndices is shared by all workers; take and remove the head under the lock so no
