@@ -56,11 +56,15 @@ namespace PDFtoTxt.Tests
 
         private static void AnswerBoxes()
         {
-            foreach (Form box in Application.OpenForms.Cast<Form>().Where(form => form.GetType().Name == "MessageBoxForm").ToList())
+            foreach (Form box in Boxes().ToList())
             {
-                var buttons = box.Controls.OfType<Button>().ToList();
-                buttons.First(button => Answers.Contains(button.Text)).PerformClick();
+                box.Controls.OfType<Button>().FirstOrDefault(button => Answers.Contains(button.Text))?.PerformClick();
             }
+        }
+
+        private static IEnumerable<Form> Boxes()
+        {
+            return Application.OpenForms.Cast<Form>().Where(form => form.GetType().Name == "MessageBoxForm");
         }
 
         internal static T Run<T>(Func<T> action)
@@ -79,7 +83,8 @@ namespace PDFtoTxt.Tests
         }
 
         /// <summary>
-        /// Adds the files, chooses the format and converts; returns when the run has ended.
+        /// Adds the files, chooses the format and converts; returns when the run has ended and
+        /// its message is answered.
         /// </summary>
         internal static MainWindow Convert(MainWindow window, int format, params string[] files)
         {
@@ -91,7 +96,7 @@ namespace PDFtoTxt.Tests
                 return 0;
             });
             var end = DateTime.Now.AddMinutes(2);
-            while (Run(() => window.progressBar.Visible) && DateTime.Now < end)
+            while (Run(() => window.progressBar.Visible || Boxes().Any()) && DateTime.Now < end)
             {
                 Thread.Sleep(100);
             }
