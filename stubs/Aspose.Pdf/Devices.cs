@@ -37,7 +37,7 @@ namespace Aspose.Pdf.Devices
         public override void Process(Document document, string outputFileName)
         {
             var info = new ProcessStartInfo("gs", string.Format(
-                "-q -dSAFER -dBATCH -dNOPAUSE -sDEVICE=tiffgray -r{0}x{1} -sOutputFile=\"{2}\" \"{3}\"",
+                "-q -dSAFER -dBATCH -dNOPAUSE -sDEVICE=tiffgray -sCompression=lzw -r{0}x{1} -sOutputFile=\"{2}\" \"{3}\"",
                 resolution.X, resolution.Y, outputFileName, document.FileName))
             {
                 UseShellExecute = false,
