@@ -13,7 +13,7 @@ namespace PDF
             string logFilePath = CreateLogFile();
             if (!string.IsNullOrWhiteSpace(logFilePath))
             {
-                FileStream fs = new FileStream(logFilePath, FileMode.Create, FileAccess.ReadWrite);
+                FileStream fs = new FileStream(logFilePath, FileMode.Append, FileAccess.Write);
                 using (StreamWriter sr = new StreamWriter(fs))
                 {
                     sr.WriteLine(error);

@@ -29,6 +29,9 @@ namespace PDFtoTxt.Tests
 
             Assert.Equal(Tips.snIllegal, window.Register("user@example.com", "SHORT"));
             Assert.Equal(Tips.programError, window.Register("user@example.com", new string('A', 24)));
+            int logged = File.ReadAllLines(LogUtil.GetLogFilePath()).Length;
+            Assert.Equal(Tips.programError, window.Register("user@example.com", new string('B', 24)));
+            Assert.True(File.ReadAllLines(LogUtil.GetLogFilePath()).Length > logged);
             Assert.False(Active.readDat(Config.regPath));
         }
     }
