@@ -89,6 +89,11 @@ namespace PDFtoTxt.Tests
 
             Assert.Equal("Fail", Ui.Status(window, 0));
             Assert.Equal(trial, Coolv.GetTrailCount());
+
+            // An output folder that cannot be made still ends the run.
+            Ui.Run(() => { window.SetOutputFolder(Path.Combine(pdf, "out")); return 0; });
+            Ui.Convert(window, 0);
+            Assert.False(Ui.Run(() => window.progressBar.Visible));
         }
     }
 }

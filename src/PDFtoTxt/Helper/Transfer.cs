@@ -42,12 +42,11 @@ namespace PDFtoTxt.Helper
                 startTask(CalculateTaskCount(maxTaskCount));
             });
 
-            // OnlyOnRanToCompletion: if any worker throws, the outer task faults and FinishSignal
-            // never runs, so the UI is not reset.
+            // Runs however the outer task ends, so a worker that throws still resets the UI.
             task.ContinueWith(t =>
             {
                 FinishSignal();
-            }, TaskContinuationOptions.OnlyOnRanToCompletion);
+            });
 
             task.Start();
         }
@@ -145,8 +144,8 @@ namespace PDFtoTxt.Helper
 
         /// <summary>
         /// Marks the item Processing, converts only pages StartPage..EndPage when not all are
-        /// wanted, then marks it Success or Fail. A failing file is caught here, since a worker
-        /// that throws would keep FinishSignal from running.
+        /// wanted, then marks it Success or Fail. A failing file is caught here, so the other
+        /// files in the worker's queue still convert.
         /// </summary>
         protected void ConvertItem(TransferItem item, Action<Aspose.Pdf.Document> convert)
         {
