@@ -151,9 +151,8 @@ namespace PDFtoTxt
             string tempPdfFile = Path.GetTempFileName();
             Aspose.Pdf.Facades.PdfFileEditor editor = new Aspose.Pdf.Facades.PdfFileEditor();
             editor.CloseConcatenatedStreams = true;
-            // FileMode.Open with default sharing takes read/write access, so this throws if
-            // another process holds the PDF open.
-            using (FileStream sourceFile = new FileStream(pdfPath, FileMode.Open))
+            // Read access alone, so a read-only PDF or one another process reads can be copied.
+            using (FileStream sourceFile = new FileStream(pdfPath, FileMode.Open, FileAccess.Read))
             {
                 using (FileStream targetFile = new FileStream(tempPdfFile, FileMode.Create))
                 {

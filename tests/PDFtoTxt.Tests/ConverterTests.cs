@@ -18,7 +18,11 @@ namespace PDFtoTxt.Tests
             Assert.True(Ui.Run(() => window.SetPageRange(0, "1-1")));
             Ui.Run(() => { window.SetOutputFolder(output); return 0; });
 
-            Ui.Convert(window, 0);
+            // Another program holds the file open for reading.
+            using (new FileStream(pdf, FileMode.Open, FileAccess.Read, FileShare.Read))
+            {
+                Ui.Convert(window, 0);
+            }
 
             string text = File.ReadAllText(Path.Combine(output, "paper.txt"));
             Assert.Matches("(?s)Left one.*Left two.*Right one.*Right two", text);
