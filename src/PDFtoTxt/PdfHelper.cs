@@ -119,10 +119,9 @@ namespace PDFtoTxt
         {
             if (string.IsNullOrWhiteSpace(fileName))
             {
-                // A blank name falls back to the current UTC time as the file name.
-                // ToLongTimeString can contain ':' depending on culture, which is not valid in
-                // Windows file names.
-                return DateTime.UtcNow.ToLongTimeString() + targetSuffix;
+                // A blank name falls back to the current UTC time as the file name, with any ':'
+                // replaced, as Windows file names cannot hold it.
+                return DateTime.UtcNow.ToLongTimeString().Replace(':', '-') + targetSuffix;
             }
             return Path.GetFileNameWithoutExtension(fileName) + targetSuffix;
         }
@@ -379,8 +378,7 @@ namespace PDFtoTxt
             }
             finally
             {
-                // Errors while closing are swallowed so that hasOk still decides whether the file
-                // is replaced.
+                // An error while closing leaves the copy incomplete, so the file is not replaced.
                 try
                 {
                     if (!object.Equals(null, reader))
@@ -399,9 +397,15 @@ namespace PDFtoTxt
                         doc.Dispose();
                         doc = null;
                     }
+                    if (!object.Equals(null, file))
+                    {
+                        file.Dispose();
+                        file = null;
+                    }
                 }
                 catch
                 {
+                    hasOk = false;
                 }
             }
             // The original file is overwritten only when the copy finished. A failed open, for
