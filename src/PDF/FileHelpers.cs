@@ -21,7 +21,7 @@ namespace PDF
             string logFilePath = CreateLogFile();
             if (!string.IsNullOrWhiteSpace(logFilePath))
             {
-                using (StreamWriter sr = new StreamWriter(logFilePath, true))
+                using (StreamWriter sr = new StreamWriter(new FileStream(logFilePath, FileMode.Append, FileAccess.Write, FileShare.ReadWrite)))
                 { 
                     sr.WriteLine(error); 
                 }

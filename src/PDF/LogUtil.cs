@@ -13,7 +13,7 @@ namespace PDF
             string logFilePath = CreateLogFile();
             if (!string.IsNullOrWhiteSpace(logFilePath))
             {
-                FileStream fs = new FileStream(logFilePath, FileMode.Append, FileAccess.Write);
+                FileStream fs = new FileStream(logFilePath, FileMode.Append, FileAccess.Write, FileShare.ReadWrite);
                 using (StreamWriter sr = new StreamWriter(fs))
                 {
                     sr.WriteLine(error);

@@ -29,9 +29,13 @@ namespace PDFtoTxt.Tests
 
             Assert.Equal(Tips.snIllegal, window.Register("user@example.com", "SHORT"));
             Assert.Equal(Tips.programError, window.Register("user@example.com", new string('A', 24)));
-            int logged = File.ReadAllLines(LogUtil.GetLogFilePath()).Length;
-            Assert.Equal(Tips.programError, window.Register("user@example.com", new string('B', 24)));
-            Assert.True(File.ReadAllLines(LogUtil.GetLogFilePath()).Length > logged);
+            // The usage report's thread logs too: the second failure is logged while another writer holds the log.
+            using (var other = new FileStream(LogUtil.GetLogFilePath(), FileMode.Append, FileAccess.Write, FileShare.ReadWrite))
+            {
+                long logged = other.Length;
+                Assert.Equal(Tips.programError, window.Register("user@example.com", new string('B', 24)));
+                Assert.True(new FileInfo(LogUtil.GetLogFilePath()).Length > logged);
+            }
             Assert.False(Active.readDat(Config.regPath));
         }
     }
