@@ -9,7 +9,7 @@ namespace PDFtoTxt
         /// <summary>
         /// Extension for plain-text output; Tex_SUFFIX is for LaTeX output.
         /// </summary>
-        internal const string PDF_SUFFIX = ".txt";
+        internal const string TXT_SUFFIX = ".txt";
         internal const string Tex_SUFFIX = ".tex";
     }
 }

@@ -221,26 +221,26 @@ namespace PDFtoTxt
             {
                 case 0:
                     {
-                        settings.targetSuffix = ".txt";
+                        settings.targetSuffix = FileSuffix.TXT_SUFFIX;
                         settings.transferMethod = TransferMethod.pdftotxt;
                         break;
                     }
                 case 1:
                     {
-                        settings.targetSuffix = ".txt";
+                        settings.targetSuffix = FileSuffix.TXT_SUFFIX;
                         settings.transferMethod = TransferMethod.columntxt;
 
                         break;
                     }
                 case 2:
                     {
-                        settings.targetSuffix = ".tex";
+                        settings.targetSuffix = FileSuffix.Tex_SUFFIX;
                         settings.transferMethod = TransferMethod.pdftotex;
                         break;
                     }
                 case 3:
                     {
-                        settings.targetSuffix = ".txt";
+                        settings.targetSuffix = FileSuffix.TXT_SUFFIX;
                         settings.transferMethod = TransferMethod.ocrpdf;
                         break;
                     }
