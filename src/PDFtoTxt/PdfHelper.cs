@@ -34,8 +34,7 @@ namespace PDFtoTxt
         /// <param name="url">jump url</param>
         /// <param name="title">dailog title</param>
         /// <param name="command">command</param>
-        internal static void ShowDialog(string showTip =
-            "You have not registered this product. Only one PDF file will be converted. Would you like to register our product for no limitation?",
+        internal static void ShowDialog(string showTip = MessageTip.RECOMMEND_REGISTER,
          string url = "http://www.converter-vendor.example/text-tool",
          string title = registerMsg, string command = explorer)
         {
@@ -43,8 +42,7 @@ namespace PDFtoTxt
             // parameter value does not cover.
             if (object.Equals(showTip, null))
             {
-                showTip =
-                    "You have not registered this product. Only one PDF file will be converted. Would you like to register our product for no limitation?";
+                showTip = MessageTip.RECOMMEND_REGISTER;
             }
             if (MessageBox.Show(showTip, title,
                 MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
