@@ -62,7 +62,6 @@ namespace PDFtoTxt.Helper
         public void Dispose()
         {
             mainWindow = null;
-            mainWindow = null;
             imageFormat_Index = null;
             FileSize.Clear();
             outputDir = null;
@@ -92,7 +91,6 @@ namespace PDFtoTxt.Helper
 
         public TransferItem()
         {
-            ;
         }
 
         public TransferItem(string fileName, string filePath)
