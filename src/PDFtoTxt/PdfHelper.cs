@@ -310,8 +310,7 @@ namespace PDFtoTxt
                 // and Size keep their earlier values and the item is treated as encrypted.
                 item.TotalPage = pdfReader.NumberOfPages;
                 item.Encrypted = pdfReader.IsEncrypted();
-                // Whole megabytes by integer division when Param.MB is an integer, so files under
-                // one MB give 0.
+                // Whole megabytes by integer division, so files under one MB give 0.
                 item.Size = pdfReader.FileLength / Param.MB;
             }
             catch (Exception)

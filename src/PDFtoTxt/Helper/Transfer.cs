@@ -131,7 +131,7 @@ namespace PDFtoTxt.Helper
             var avaliableMemory = MachineHelper.GetAvaliableMemory();
             // If free memory cannot hold the remaining files plus 100, or the per-file requirement
             // for every task, retry with one task fewer. Example: with 3 tasks and
-            // SingleFileMemoryRequired 200, less than 600 free gives 2 tasks, then rechecks.
+            // SingleFileMemoryRequired 180, less than 540 free gives 2 tasks, then rechecks.
             if (avaliableMemory < toBeTransferMemory + 100
                 || avaliableMemory < Param.SingleFileMemoryRequired * maxTaskCount)
             {
